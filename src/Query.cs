@@ -1,0 +1,21 @@
+using UnityEngine.UI;
+using UnityEngine;
+
+/// <summary>
+/// Serializable holder for one request URL.
+/// </summary>
+[System.Serializable]
+public class Query
+{
+	private string urlForWWW;
+
+	public Query (string u) 
+	{
+		urlForWWW = u;
+	}
+
+	public string Url
+	{
+		get{return urlForWWW;}
+	}
+}
