@@ -75,7 +75,9 @@ public class DataBase : MonoBehaviour
 
     private void Start()
     {
-        // path is set only here, so Save and Load rely on this first-check branch having run.
+        // Save and Load use path, so it is set whatever the first check.
+        path =  Application.persistentDataPath + "/";
+
         if (MainManager.InternetFirstCheck)
         {
             isConnected = false;
@@ -83,8 +85,6 @@ public class DataBase : MonoBehaviour
             HtmlText = null;
 
             Debug.Log("First check : " + MainManager.InternetFirstCheck);
-
-            path =  Application.persistentDataPath + "/";
 
             finishLoading = false;
 

@@ -207,6 +207,27 @@ public class House : MonoBehaviour
 
 	public void SelectKitchen(int configNb = 0)
 	{
+		if(kitchenList.Length > 0)
+		{
+			// An index outside the list hides every kitchen and keeps the previous activeKitchen.
+			for(int i = 0; i < kitchenList.Length; i++)
+			{
+				if(i == configNb)
+				{
+					kitchenList[i].gameObject.SetActive(true);
+					activeKitchen = i;
+				}
+				else
+				{
+					kitchenList[i].gameObject.SetActive(false);
+				}
+			}
+		}
+
+		else
+		{
+			Debug.LogWarning("No kitchen found in : " + houseName + " found ! Add at least one in House.cs kitchenList array");
+		}
 	}
 
 	public void SelectBathRoom(int configNb = 0)

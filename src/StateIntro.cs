@@ -20,8 +20,7 @@ public class StateIntro : State {
     public bool skipTutoriel = false;
 
     /// <summary>
-    /// Starts at 1 and is not changed in this class, so skipTutoriel alone decides whether tuto1
-    /// shows.
+    /// Read from PlayerPrefs "firstTimeInApp" at Start: 1 until the tutorial was shown once.
     /// </summary>
     private int firstTimeInApp = 1;
 
@@ -29,6 +28,7 @@ public class StateIntro : State {
     {
         if (resetTutoriel)
             PlayerPrefs.SetInt("firstTimeInApp", 1);
+        firstTimeInApp = PlayerPrefs.GetInt("firstTimeInApp", 1);
 
         goInPlayMod = false;
     }
