@@ -28,6 +28,7 @@ public static class Program
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
+			string typed = line.TrimEnd('\r');
 			line = line.Trim();
 			if (line == "" || line.StartsWith("#")) continue;
 			Console.WriteLine("> " + line);
@@ -36,7 +37,7 @@ public static class Program
 			switch (words[0])
 			{
 				case "click" when words.Length > 1: answer = Engine.Click(line.Substring(6).Trim()); break;
-				case "type" when words.Length > 1: answer = Engine.Type(words[1], words.Length > 2 ? words[2] : ""); break;
+				case "type" when words.Length > 1: answer = Engine.Type(words[1], TypedText(typed, words[1])); break;
 				case "choose" when words.Length > 2: answer = Engine.Choose(words[1], int.Parse(words[2])); break;
 				case "key" when words.Length > 1: Engine.PressKey(words[1]); Engine.Run(2 / 60.0); break;
 				case "wait" when words.Length > 1: Engine.Run(double.Parse(words[1], CultureInfo.InvariantCulture)); break;
@@ -49,5 +50,12 @@ public static class Program
 			if (words[0] == "click" || words[0] == "type" || words[0] == "choose") Engine.Run(0);
 		}
 		return 0;
+	}
+
+	/// <summary>What follows "type NAME " is typed as it is, spaces included.</summary>
+	static string TypedText(string line, string name)
+	{
+		int end = line.IndexOf(name, line.IndexOf("type") + 4) + name.Length;
+		return end < line.Length ? line.Substring(end + 1) : "";
 	}
 }

@@ -257,6 +257,12 @@ namespace UnityEngine
 			return methods[(type, name)] = found;
 		}
 
+		internal static void Catch(Action action)
+		{
+			try { action(); }
+			catch (Exception e) { LogException(e); }
+		}
+
 		static void LogException(Exception e)
 		{
 			var at = (e.StackTrace ?? "").Split('\n').FirstOrDefault()?.Trim();

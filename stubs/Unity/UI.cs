@@ -1,5 +1,6 @@
 // Stand-in of the Unity engine: UnityEngine.Events and the UnityEngine.UI components that the scripts use.
-// Own code written from the scripts' calls; nothing draws.
+// Own code written from the scripts' calls; nothing draws. As in Unity, a listener that throws is logged and
+// the others still run.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -13,7 +14,7 @@ namespace UnityEngine.Events
 		readonly List<UnityAction> calls = new List<UnityAction>();
 		public void AddListener(UnityAction call) { calls.Add(call); }
 		public void RemoveListener(UnityAction call) { calls.RemoveAll(c => c == call); }
-		public void Invoke() { foreach (var call in calls.ToList()) call(); }
+		public void Invoke() { foreach (var call in calls.ToList()) Engine.Catch(() => call()); }
 	}
 
 	public class UnityEvent<T0>
@@ -21,7 +22,7 @@ namespace UnityEngine.Events
 		readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
 		public void AddListener(UnityAction<T0> call) { calls.Add(call); }
 		public void RemoveListener(UnityAction<T0> call) { calls.RemoveAll(c => c == call); }
-		public void Invoke(T0 arg0) { foreach (var call in calls.ToList()) call(arg0); }
+		public void Invoke(T0 arg0) { foreach (var call in calls.ToList()) Engine.Catch(() => call(arg0)); }
 	}
 }
 
