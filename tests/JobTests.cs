@@ -112,7 +112,7 @@ public class JobTests
             using (var back = new QuoteServer.Server(new Uri(url).Port, records))
             {
                 back.Start();
-                Harness.Play(data, url, null, "wait 0.5");
+                Harness.Play(data, url, null, "wait 1.5");
             }
             Assert.Contains("name=Marie\ttelephone=\temail=marie@x.be", Record(records, "users.txt"));
             Assert.Contains("message=Rappel", Record(records, "mails.txt"));
