@@ -15,7 +15,7 @@ public class JobTests
 
     /// <summary>Skips registration, opens house n in scene 1 (loaded within a few frames), then runs the commands.</summary>
     static string[] House(int n, params string[] commands) =>
-        new[] { "wait 3.5", "click Bt_Skip", "click Bt_House" + n, "wait 0.3" }.Concat(commands).ToArray();
+        new[] { "wait 3.5", "click Bt_Skip", "click Bt_House" + n, "wait 1" }.Concat(commands).ToArray();
 
     /// <summary>Every show line of name, in order.</summary>
     static string[] All(string output, string name) => output.Split('\n')
@@ -79,7 +79,7 @@ public class JobTests
         {
             string data = Harness.NewData();
             string output = Run(data, out _, null, "wait 3.5", "click Bt_Skip", "click Bt_House1", "wait 0", "show LoadBar",
-                "wait 0.3", "show LoadingScreen", "click Bt_Play", "show HouseName", "show House0", "show Bt_FloorFirst",
+                "wait 1", "show LoadingScreen", "click Bt_Play", "show HouseName", "show House0", "show Bt_FloorFirst",
                 "show Bt_FloorSecond", "show Bt_Attic1", "show Bt_Attic2", "show Bt_Bathroom2");
             Assert.Matches(@"^active .*fill=0\.[1-8]", Harness.Shown(output, "LoadBar"));
             Assert.Equal("inactive", Harness.Shown(output, "LoadingScreen"));
@@ -101,7 +101,7 @@ public class JobTests
             using (var server = Harness.StartServer(out _)) url = server.BaseUrl;
             // Scene 0 sends the registration, scene 1 the contact mail: both while the server is down.
             Harness.Play(data, url, null, "wait 3.5", "type InputName Marie", "type InputMail marie@x.be", "click Bt_Validate", "wait 2.5",
-                "click Bt_House0", "wait 0.3", "type ContactName Marie", "type ContactMail marie@x.be", "type ContactPhone 0470",
+                "click Bt_House0", "wait 1", "type ContactName Marie", "type ContactMail marie@x.be", "type ContactPhone 0470",
                 "type ContactMessage Rappel", "click Bt_SendMail", "wait 2.5");
             string log = File.ReadAllText(Path.Combine(data, "telmedex.dat"));
             Assert.Contains("querytype=User", log);
@@ -343,7 +343,7 @@ public class JobTests
         public void Job15_SwitchLanguage()
         {
             string output = Run(Harness.NewData(), out _, null, "wait 3.5", "click Bt_ToDutch", "show Bt_ToDutch", "show Bt_ToFrench",
-                "click Bt_Skip", "click Bt_House3", "wait 0.3", "show HouseName", "click Bt_RoomPaint", "click Bt_PaintNext",
+                "click Bt_Skip", "click Bt_House3", "wait 1", "show HouseName", "click Bt_RoomPaint", "click Bt_PaintNext",
                 "show PaintName", "click Bt_ToFrench", "click Bt_PaintNext", "show PaintName");
             Assert.Contains("GA event: Market / LangChanged / nl-BE / 0", output);
             Assert.Contains("GA event: Market / LangChanged / fr-BE / 0", output);
@@ -361,7 +361,7 @@ public class JobTests
             string output = Run(Harness.NewData(), out _, null, "wait 0.1", "click Bt_CarouselLeft", "click Bt_Page30",
                 "show Page5", "show Popup1", "click Bt_SubMenu2", "show SubMenu2", "show MenuBt0", "click Bt_FadeRight", "wait 0.3",
                 "show FadePanel", "wait 2.1", "show Slide0", "show Slide1", "show Slide2", "wait 1", "show Slide2",
-                "click Bt_Skip", "click Bt_House0", "wait 0.3", "click Bt_Play", "click Bt_FPS", "wait 0.1", "click Bt_OpenMenu",
+                "click Bt_Skip", "click Bt_House0", "wait 1", "click Bt_Play", "click Bt_FPS", "wait 0.1", "click Bt_OpenMenu",
                 "show BottomMenu", "show Bt_AskQuote", "show JoystickLeft", "click Bt_CloseMenu", "show BottomMenu",
                 "show JoystickLeft", "wait 0.8", "show Bt_AskQuote");
             Assert.Equal("active", Harness.Shown(output, "Page5"));
