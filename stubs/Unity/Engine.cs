@@ -373,7 +373,6 @@ namespace UnityEngine
 					case WaitForEndOfFrame _: co.endOfFrame = inEndOfFrame ? frame + 1 : frame; break;
 					case CustomYieldInstruction y: co.ready = () => !y.keepWaiting; break;
 					case Coroutine other: co.ready = () => other.done; break;
-					case AsyncOperation op: co.ready = () => op.isDone; break;
 					default: co.ready = () => frame > f; break;
 				}
 				return;

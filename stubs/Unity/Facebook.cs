@@ -30,7 +30,6 @@ namespace Facebook.Unity
 
 	public class AccessToken
 	{
-		public string TokenString { get; internal set; }
 		public static AccessToken CurrentAccessToken { get; internal set; }
 	}
 
@@ -51,7 +50,7 @@ namespace Facebook.Unity
 
 		public static void LogInWithPublishPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
 		{
-			AccessToken.CurrentAccessToken = new AccessToken { TokenString = "local" };
+			AccessToken.CurrentAccessToken = new AccessToken();
 			Debug.Log("Facebook: signed in with " + string.Join(", ", permissions));
 			callback(new Result { RawResult = "{\"access_token\":\"local\"}", AccessToken = AccessToken.CurrentAccessToken });
 		}

@@ -117,10 +117,8 @@ namespace UnityEngine
 		public Vector3 localScale = new Vector3(1, 1, 1);
 
 		public Transform parent { get { return parentTransform; } set { SetParent(value); } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 
-		public void SetParent(Transform p, bool worldPositionStays = true)
+		public void SetParent(Transform p)
 		{
 			if (parentTransform != null) parentTransform.children.Remove(this);
 			parentTransform = p;
@@ -140,7 +138,6 @@ namespace UnityEngine
 			return Engine.StartCoroutine(this, routine, methodName);
 		}
 		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 

@@ -48,13 +48,13 @@ namespace UnityEngine.UI
 
 	public struct ColorBlock
 	{
-		public Color normalColor, pressedColor, disabledColor;
+		public Color pressedColor, disabledColor;
 	}
 
 	public class Selectable : Behaviour
 	{
 		public bool interactable = true;
-		public ColorBlock colors = new ColorBlock { normalColor = Color.white, pressedColor = new Color(0.78f, 0.78f, 0.78f), disabledColor = new Color(0.78f, 0.78f, 0.78f, 0.5f) };
+		public ColorBlock colors = new ColorBlock { pressedColor = new Color(0.78f, 0.78f, 0.78f), disabledColor = new Color(0.78f, 0.78f, 0.78f, 0.5f) };
 	}
 
 	public class Button : Selectable

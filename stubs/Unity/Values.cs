@@ -25,10 +25,6 @@ namespace UnityEngine
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public static Color white { get { return new Color(1, 1, 1); } }
-		public static bool operator ==(Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
-		public static bool operator !=(Color x, Color y) { return !(x == y); }
-		public override bool Equals(object o) { return o is Color c && c == this; }
-		public override int GetHashCode() { return HashCode.Combine(r, g, b, a); }
 		public override string ToString() { return "RGBA(" + string.Join(", ", new[] { r, g, b, a }.Select(Engine.F)) + ")"; }
 	}
 
