@@ -24,6 +24,7 @@ public static class Program
 		Engine.RegisterScene(0, Scene0.Build);
 		Engine.RegisterScene(1, Scene1.Build);
 		Engine.Boot(Path.GetFullPath(data), int.Parse(size[0]), int.Parse(size[1]), float.Parse(size[2], CultureInfo.InvariantCulture));
+		Engine.Run(0); // the first frame shows before the user can act
 
 		string line;
 		while ((line = Console.ReadLine()) != null)
