@@ -124,7 +124,7 @@ public static class Scene0
 		Button("Bt_CarouselRight", slides, carousel.CarouselRightButton);
 
 		var fade = Obj("ScreenFade", canvas);
-		var screenFade = Add<ScreenFade>(fade, ("anim", Animator(Obj("BlackScreen", fade))), ("panel", Image("FadePanel", fade)),
+		var screenFade = Add<ScreenFade>(fade, ("anim", Obj("BlackScreen", fade).AddComponent<Animator>()), ("panel", Image("FadePanel", fade)),
 			("spriteOfHouses", Sprites("HouseView", 4)));
 		Button("Bt_FadeLeft", fade, () => screenFade.ChangeSprite(-1));
 		Button("Bt_FadeRight", fade, () => screenFade.ChangeSprite(1));

@@ -112,7 +112,7 @@ public static class Scene1
 		var right = Obj("Middle_Right_Menu", mainMenu);
 		var floorButtons = new[] { "Attic", "Second", "First", "Ground", "Full" }.Select(f => Button("Bt_Floor" + f, right)).ToArray();
 		var floorsMenu = Add<AnimationsMenuFloors>(right, ("stateMachine", machine));
-		floorsMenu.Bt_animators = floorButtons.Select(b => Animator(b.gameObject)).ToArray();
+		floorsMenu.Bt_animators = floorButtons.Select(b => b.gameObject.AddComponent<Animator>()).ToArray();
 		var middle = Add<Middle_Right_Menu>(right, ("roofButton", floorButtons[0].gameObject), ("secondFloorButton", floorButtons[1].gameObject),
 			("firstFloorButton", floorButtons[2].gameObject), ("groundFloorButton", floorButtons[3].gameObject), ("fullHouseButton", floorButtons[4].gameObject),
 			("buttonAnimation", floorsMenu));
@@ -131,7 +131,7 @@ public static class Scene1
 
 		// Bottom menu: room buttons, their sub-menus and the configuration dialog.
 		var bottom = Obj("BottomMenu", mainMenu);
-		var bottomAnimator = Animator(bottom);
+		var bottomAnimator = bottom.AddComponent<Animator>();
 		var askQuote = Button("Bt_AskQuote", mainMenu);
 		var anim = Add<Animations>(bottom, ("stateMachine", machine), ("askQuoteButton", askQuote.gameObject));
 		Button("Bt_OpenMenu", mainMenu, () => anim.MenuOpen(bottomAnimator));
