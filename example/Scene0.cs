@@ -35,7 +35,7 @@ public static class Scene0
 		var splash = Obj("Splash", canvas, false);
 		var start = Obj("StartPage", canvas, false);
 		Add<SplashScreen>(canvas, ("PageSplash", splash), ("PageStart", start));
-		var form = Obj("InfosPanel", start);
+		var form = Obj("InfosPanel", start, false);
 		var catalogue = Obj("Catalogue", start, false);
 		var display = Add<DisplayInfosPanel>(start, ("infoPanel", form), ("nextPanelAfterInfos", catalogue));
 		Button("Bt_Enter", start, display.ShowNextPanel);

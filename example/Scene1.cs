@@ -188,8 +188,8 @@ public static class Scene1
 		var previous = Button("Bt_PreviousHouse", mainMenu, manager.PreviousHouse);
 		var next = Button("Bt_NextHouse", mainMenu, manager.NextHouse);
 		var houseName = Label("HouseName", mainMenu);
-		Button("Bt_FPS", mainMenu, birdEyeState.GoToFPS);
-		Button("Bt_BirdEye", mainMenu, fps.GoToBirdEye);
+		var toFps = Button("Bt_FPS", mainMenu, birdEyeState.GoToFPS);
+		var toBirdEye = Button("Bt_BirdEye", mainMenu, fps.GoToBirdEye);
 		var orbit = Add<OrbitOnOff>(mainMenu, ("stateMachine", machine));
 		Button("Bt_TouchDown", mainMenu, orbit.OrbitOff);
 		Button("Bt_TouchUp", mainMenu, orbit.OrbitOn);
@@ -233,6 +233,8 @@ public static class Scene1
 		Add<AdaptHouseName>(Label("HouseNameUpper", shotMenu).gameObject);
 		var shotDone = Obj("ScreenShotDone", canvas, false);
 		var prepare = Add<PrepareScreenShot>(canvas, ("anim", anim), ("mainMenuRef", mainMenu), ("screenShotMenu", shotMenu), ("joystick1", joyLeft), ("joystick2", joyRight));
+		toFps.onClick.AddListener(() => prepare.FPSmode = true);
+		toBirdEye.onClick.AddListener(() => prepare.FPSmode = false);
 		Button("Bt_ScreenshotMode", mainMenu, prepare.CheckForScreenShot);
 		Button("Bt_QuitScreenshot", shotMenu, prepare.QuitScreenShot);
 		var shot = Add<ScreenShot>(canvas, ("screenShotPanel", shotDone), ("screenShotLabel", shotLabel), ("screenShotMenu", shotMenu),
@@ -314,7 +316,8 @@ public static class Scene1
 	{
 		return layouts.Select((count, r) =>
 		{
-			var room = Obj("House" + id + kind + r, house);
+			// Only the first room of a kind starts shown, as the scene holds it.
+			var room = Obj("House" + id + kind + r, house, r == 0);
 			return Add<Room>(room, ("roomType", type), ("roomConfiguration", names.Take(count).Select(n => Obj(n, room)).ToArray()));
 		}).ToArray();
 	}

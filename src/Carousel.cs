@@ -149,12 +149,12 @@ public class Carousel : MonoBehaviour {
 
             panelReference[PanelOrder].transform.position = Vector3.Lerp(centerSpawner.transform.position,
                     rightSpawner.transform.position, fraction);
-            int tmp = PanelOrder + 1 > panelReference.Length - 1 ? 0 : PanelOrder + 1;
+            int tmp = PanelOrder - 1 < 0 ? panelReference.Length - 1 : PanelOrder - 1;
             panelReference[tmp].transform.position =
                 Vector3.Lerp(leftSpawner.transform.position, centerSpawner.transform.position, fraction);
-            // Mirror of GoLeftCarousel: the previous panel is parked on the left and the index
-            // goes down at the end.
-            tmp = PanelOrder - 1 < 0 ? panelReference.Length - 1 : PanelOrder - 1;
+            // Mirror of GoLeftCarousel: the previous panel slides in from the left, the next one
+            // is parked on the left and the index goes down at the end.
+            tmp = PanelOrder + 1 > panelReference.Length - 1 ? 0 : PanelOrder + 1;
             panelReference[tmp].transform.position = leftSpawner.transform.position;
             yield return null;
         }

@@ -194,6 +194,7 @@ public class DataBase : MonoBehaviour
     public void CheckInternet(string toSend = null)
     {
         bool testConnection = false;
+        isConnected = false;
        
         StartCoroutine(GetHtmlFromUri((done) =>
         {
@@ -285,13 +286,12 @@ public class DataBase : MonoBehaviour
         // Internet is checked, so peek if there's something in log
         if (isConnected)
         {
-            // Once the log is flagged, it is replayed instead of sending the current query, which
-            // is not sent or saved on this call.
+            // Once the log is flagged, it is replayed, and the current query is sent as well.
             if (PlayerPrefs.HasKey("telmedexlog") && PlayerPrefs.GetInt("telmedexlog")==1)
             {
                 Load();
             }
-            else if (infoToSend != null)
+            if (infoToSend != null)
             {
                 Query q = new Query(urlToDB + "?token=" + token + infoToSend);
                 StartCoroutine("SendQuery", q);

@@ -75,8 +75,7 @@ public class PickPaint : MonoBehaviour
 		}
 
 		displaySample.sprite = paintList[HouseManager.Instance.ActiveHouse.BrickColorActive].PaintSprite;
-		// The raw name is shown here, while ChangePaint shows the translated term.
-		displayText.text = paintList[HouseManager.Instance.ActiveHouse.BrickColorActive].PaintName;
+		displayText.text = I2.Loc.LocalizationManager.GetTermTranslation("6_T_Texture_"+paintList[HouseManager.Instance.ActiveHouse.BrickColorActive].PaintName);
 		activePaint = HouseManager.Instance.ActiveHouse.BrickColorActive;
 	}
 

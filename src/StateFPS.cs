@@ -105,9 +105,11 @@ public class StateFPS : State {
         joystick1.GetComponent<Image>().enabled = true;
         joystick2.GetComponent<Image>().enabled = true;
 
-        // Registers the player camera as the current camera; StateConfigurator switches
-        // HouseManager.CurrentCamera in the same way.
+        // Switches the current camera off and the player camera on, as StateConfigurator
+        // switches HouseManager.CurrentCamera.
+        HouseManager.Instance.CurrentCamera.SetActive(false);
         HouseManager.Instance.CurrentCamera = playerCam;
+        HouseManager.Instance.CurrentCamera.SetActive(true);
 
         birdEyeCam.gameObject.SetActive(false);
     }

@@ -15,7 +15,7 @@ public class JobTests
 
     /// <summary>Skips registration, opens house n in scene 1 (loaded within a few frames), then runs the commands.</summary>
     static string[] House(int n, params string[] commands) =>
-        new[] { "wait 3.5", "click Bt_Skip", "click Bt_House" + n, "wait 1" }.Concat(commands).ToArray();
+        new[] { "wait 3.5", "click Bt_Enter", "click Bt_Skip", "click Bt_House" + n, "wait 1" }.Concat(commands).ToArray();
 
     /// <summary>Every show line of name, in order.</summary>
     static string[] All(string output, string name) => output.Split('\n')
@@ -55,7 +55,7 @@ public class JobTests
         public void Job02_RegisterOrSkip()
         {
             string data = Harness.NewData();
-            string output = Run(data, out string records, null, "wait 3.5", "type InputName Marie", "type InputMail marie@x",
+            string output = Run(data, out string records, null, "wait 3.5", "click Bt_Enter", "type InputName Marie", "type InputMail marie@x",
                 "show LabelMail", "show Bt_Validate", "type InputPhone 0470", "type InputMail marie@x.be", "show LabelName",
                 "click Bt_Validate", "wait 0.3", "show Catalogue", "show InfosPanel");
             Assert.Contains("color=RGBA(1, 0, 0, 1)", Harness.Shown(output, "LabelMail"));
@@ -69,16 +69,20 @@ public class JobTests
             Assert.Contains("UserID\tint\t1", prefs);
             Assert.Contains("name=Marie\ttelephone=0470\temail=marie@x.be", Record(records, "users.txt"));
 
-            string next = Run(data, out _, null, "wait 3.5", "show InputName", "click Bt_Enter", "show Catalogue");
-            Assert.Contains("input=\"Marie\"", Harness.Shown(next, "InputName"));
+            string next = Run(data, out _, null, "wait 3.5", "show InfosPanel", "click Bt_Enter", "show Catalogue", "show InfosPanel");
             Assert.Equal("active", Harness.Shown(next, "Catalogue"));
+            Assert.Equal(new[] { "inactive", "inactive" }, All(next, "InfosPanel")); // the form never showed
+            // DisplayInfo back to 0, as DisplayInfosPanel's reset does: the form shows again, filled in.
+            File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), Prefs(data).Replace("DisplayInfo\tint\t1", "DisplayInfo\tint\t0"));
+            string again = Run(data, out _, null, "wait 3.5", "click Bt_Enter", "show InputName");
+            Assert.Contains("input=\"Marie\"", Harness.Shown(again, "InputName"));
         }
 
         [Fact]
         public void Job03_ChooseAHouse()
         {
             string data = Harness.NewData();
-            string output = Run(data, out _, null, "wait 3.5", "click Bt_Skip", "click Bt_House1", "wait 0", "show LoadBar",
+            string output = Run(data, out _, null, "wait 3.5", "click Bt_Enter", "click Bt_Skip", "click Bt_House1", "wait 0", "show LoadBar",
                 "wait 1", "show LoadingScreen", "click Bt_Play", "show HouseName", "show House0", "show Bt_FloorFirst",
                 "show Bt_FloorSecond", "show Bt_Attic1", "show Bt_Attic2", "show Bt_Bathroom2");
             Assert.Matches(@"^active .*fill=0\.[1-8]", Harness.Shown(output, "LoadBar"));
@@ -93,29 +97,43 @@ public class JobTests
             Assert.DoesNotContain("Customer", Prefs(data)); // the skip saved nothing
         }
 
+        /// <summary>Runs act half a second after the given launch was counted, when its first check is done.</summary>
+        static Task AfterLaunch(string data, int launch, Action act) => Task.Run(() =>
+        {
+            for (int i = 0; i < 3000 && !(File.Exists(Path.Combine(data, "PlayerPrefs.txt")) &&
+                Prefs(data).Contains("NumAppLaunch\tint\t" + launch)); i++) Thread.Sleep(20);
+            Thread.Sleep(500);
+            act();
+        });
+
         [Fact]
         public void Job11_WorkOffline()
         {
-            // The offline log keeps whole URLs, so the server comes back on the same port it left.
-            string data = Harness.NewData(), url;
-            using (var server = Harness.StartServer(out _)) url = server.BaseUrl;
-            // Scene 0 sends the registration, scene 1 the contact mail: both while the server is down.
-            Harness.Play(data, url, null, "wait 3.5", "type InputName Marie", "type InputMail marie@x.be", "click Bt_Validate", "wait 2.5",
+            // The server goes down after the first check: the registration (scene 0) and the mail (scene 1) are logged.
+            string data = Harness.NewData();
+            var server = Harness.StartServer(out _);
+            string url = server.BaseUrl;
+            var stop = AfterLaunch(data, 1, server.Dispose);
+            Harness.Play(data, url, null, "wait 3.5", "click Bt_Enter", "type InputName Marie", "type InputMail marie@x.be", "click Bt_Validate", "wait 2.5",
                 "click Bt_House0", "wait 1", "type ContactName Marie", "type ContactMail marie@x.be", "type ContactPhone 0470",
                 "type ContactMessage Rappel", "click Bt_SendMail", "wait 2.5");
+            stop.Wait();
             string log = File.ReadAllText(Path.Combine(data, "telmedex.dat"));
             Assert.Contains("querytype=User", log);
             Assert.Contains("querytype=Mail", log);
             Assert.Contains("telmedexlog\tint\t1", Prefs(data));
 
+            // The next launch starts offline; the server comes back on the same port (the log keeps whole URLs),
+            // then a second mail is sent while the log is replayed.
             string records = Harness.NewData();
-            using (var back = new QuoteServer.Server(new Uri(url).Port, records))
-            {
-                back.Start();
-                Harness.Play(data, url, null, "wait 1.5");
-            }
+            using var back = new QuoteServer.Server(new Uri(url).Port, records);
+            var start = AfterLaunch(data, 2, back.Start);
+            Harness.Play(data, url, null, "wait 3.5", "click Bt_Enter", "click Bt_House0", "wait 1", "type ContactName Marie",
+                "type ContactMail marie@x.be", "type ContactPhone 0470", "type ContactMessage Encore", "click Bt_SendMail", "wait 1.5");
+            start.Wait();
             Assert.Contains("name=Marie\ttelephone=\temail=marie@x.be", Record(records, "users.txt"));
             Assert.Contains("message=Rappel", Record(records, "mails.txt"));
+            Assert.Contains("message=Encore", Record(records, "mails.txt"));
             Assert.False(File.Exists(Path.Combine(data, "telmedex.dat")));
             Assert.Contains("telmedexlog\tint\t0", Prefs(data));
         }
@@ -147,7 +165,9 @@ public class JobTests
             string output = Run(data, out _, null, House(0, "show Tutorial", "click Bt_Play", "show Tutorial",
                 "show Middle_Right_Menu", "show CameraBirdEye", "show Player", "key space", "wait 0.1", "show Player",
                 "show Joystick", "show TutorialFPS", "click Bt_TouchUp", "show CameraBirdEye", "key space", "wait 0.1",
-                "show Player", "click Bt_TouchDown", "show CameraBirdEye", "click Bt_TouchUp", "show CameraBirdEye"));
+                "show Player", "click Bt_TouchDown", "show CameraBirdEye", "click Bt_TouchUp", "show CameraBirdEye",
+                "click Bt_RoomKitchen", "key space", "wait 0.1", "show PlayerCamera", "show House0KitchenCamera",
+                "click Bt_NextHouse", "wait 0.1", "key space", "wait 0.1", "show PlayerCamera"));
             Assert.Equal(new[] { "active", "inactive" }, All(output, "Tutorial"));
             Assert.Equal("active", Harness.Shown(output, "Middle_Right_Menu"));
             Assert.Equal(new[] { "inactive", "active at (0, 0, 5)", "inactive at (0, 0, 5)" }, All(output, "Player"));
@@ -155,6 +175,9 @@ public class JobTests
             Assert.Equal("active", Harness.Shown(output, "TutorialFPS"));
             Assert.Equal(new[] { "active at (0, 10, -20) orbit=on", "inactive at (0, 10, -20) orbit=off",
                 "active at (0, 10, -20) orbit=off", "active at (0, 10, -20) orbit=on" }, All(output, "CameraBirdEye"));
+            // The player camera takes over from a room camera, and again after a house change sent the view back.
+            Assert.Equal(new[] { "active", "active" }, All(output, "PlayerCamera").Select(s => s.Split(' ')[0]));
+            Assert.Equal("inactive", Harness.Shown(output, "House0KitchenCamera"));
 
             string next = Run(data, out _, null, House(0, "show Tutorial", "show Middle_Right_Menu", "click Bt_FPS",
                 "show TutorialFPS", "show Player"));
@@ -217,7 +240,8 @@ public class JobTests
         [Fact]
         public void Job08_ChooseRoomOptions()
         {
-            string output = Run(Harness.NewData(), out _, null, House(1, "click Bt_Play", "click Bt_RoomAttic", "click Bt_Attic1",
+            string output = Run(Harness.NewData(), out _, null, House(0, "click Bt_Play", "click Bt_NextHouse",
+                "show House1Kitchen1", "click Bt_RoomAttic", "click Bt_Attic1",
                 "show AtticPartitioned", "show AtticSimple", "show Bt_Attic0", "click Bt_RoomKitchen", "show SubMenuAttic",
                 "show OrangeLineKitchen", "click Bt_Kitchen1", "show House1Kitchen0", "show House1Kitchen1", "show Bt_Kitchen1",
                 "click Bt_RoomKitchenPos", "click Bt_KitchenPos2", "click Bt_RoomBathroom", "click Bt_Bathroom2", "show BathLarge",
@@ -228,7 +252,7 @@ public class JobTests
             Assert.Equal("inactive", Harness.Shown(output, "SubMenuAttic"));
             Assert.Equal("active", Harness.Shown(output, "OrangeLineKitchen"));
             Assert.Equal("inactive", Harness.Shown(output, "House1Kitchen0"));
-            Assert.Equal("active", Harness.Shown(output, "House1Kitchen1"));
+            Assert.Equal(new[] { "inactive", "active" }, All(output, "House1Kitchen1")); // one kitchen at a time
             Assert.Contains("sprite=Bt_Kitchen1On ", Harness.Shown(output, "Bt_Kitchen1"));
             Assert.Equal("active", Harness.Shown(output, "BathLarge"));
             // Back on the Cottage: the house kept its choices and the reopened sub-menu highlights the chosen attic.
@@ -243,12 +267,14 @@ public class JobTests
                 "click Bt_PaintPrevious", "show PaintSample", "show House2Walls", "show House0Walls", "click Bt_PaintNext",
                 "show PaintName", "click Bt_BrickTexture2", "click Bt_ChassisPaint0", "show House2Frames", "click Bt_RoomFrames",
                 "click Bt_Frame2", "click Bt_NextTexture", "show House2Interior", "click Bt_NextHouse", "click Bt_PreviousHouse",
-                "show House2Walls", "show House2Frames"));
+                "show House2Walls", "show House2Frames", "show PaintName"));
             Assert.Contains("sprite=SamplePerla ", Harness.Shown(output, "PaintSample")); // 0 wraps back to the last paint
             var walls = All(output, "House2Walls");
             Assert.Contains("texture=BrickPerla ", walls[0]);
             Assert.Contains("texture=BrickCayenneBeige ", Harness.Shown(output, "House0Walls"));
-            Assert.Contains("text=\"Cayenne beige\"", Harness.Shown(output, "PaintName")); // wraps to 0, translated
+            var paint = All(output, "PaintName"); // wraps to 0, translated, also after a house change
+            Assert.Equal(2, paint.Length);
+            Assert.All(paint, p => Assert.Contains("text=\"Cayenne beige\"", p));
             var frames = All(output, "House2Frames");
             Assert.Contains("texture=Frame0 ", frames[0]);
             Assert.Contains("texture=Interior1 ", Harness.Shown(output, "House2Interior"));
@@ -281,13 +307,13 @@ public class JobTests
         public void Job12_ContactTheBuilder()
         {
             string output = Run(Harness.NewData(), out string records, null, House(0, "type ContactName Jean",
-                "type ContactMail jean@x.be", "type ContactMessage Bonjour", "show Bt_SendMail", "click TogglePhoneOrMail",
+                "type ContactPhone 0470", "type ContactMessage Bonjour", "show Bt_SendMail", "click TogglePhoneOrMail",
                 "type ContactMessage Bonjour !", "show Bt_SendMail", "click Bt_SendMail", "wait 0.3", "show SuccessPanel",
                 "click Bt_LinkWebsite"));
             var send = All(output, "Bt_SendMail");
             Assert.Contains("interactable=False", send[0]); // phone and mail both needed
             Assert.Contains("interactable=True", send[1]); // either is enough
-            Assert.Equal("name=Jean\ttelephone=\temail=jean@x.be\tmessage=Bonjour !\n", Record(records, "mails.txt"));
+            Assert.Equal("name=Jean\ttelephone=0470\temail=\tmessage=Bonjour !\n", Record(records, "mails.txt"));
             Assert.Equal("active", Harness.Shown(output, "SuccessPanel"));
             Assert.Contains("OpenURL: http://www.quotes-server.example/", output);
         }
@@ -320,7 +346,10 @@ public class JobTests
             Assert.Contains("GA event: Saved / House / Bungalow / 0", output);
             Assert.True(new FileInfo(Path.Combine(data, "Gallery", "Telmedex1.jpg")).Length > 0);
 
-            Run(data, out _, null, House(0, "click Bt_ScreenshotMode", "click Bt_TakeScreenshot", "wait 0.1"));
+            string fps = Run(data, out _, null, House(0, "click Bt_FPS", "wait 0.1", "click Bt_ScreenshotMode", "show JoystickLeft",
+                "show JoystickRight", "click Bt_TakeScreenshot", "wait 0.1"));
+            Assert.EndsWith("disabled", Harness.Shown(fps, "JoystickLeft"));
+            Assert.EndsWith("disabled", Harness.Shown(fps, "JoystickRight"));
             Assert.True(File.Exists(Path.Combine(data, "Gallery", "Telmedex2.jpg")));
         }
 
@@ -342,7 +371,7 @@ public class JobTests
         [Fact]
         public void Job15_SwitchLanguage()
         {
-            string output = Run(Harness.NewData(), out _, null, "wait 3.5", "click Bt_ToDutch", "show Bt_ToDutch", "show Bt_ToFrench",
+            string output = Run(Harness.NewData(), out _, null, "wait 3.5", "click Bt_Enter", "click Bt_ToDutch", "show Bt_ToDutch", "show Bt_ToFrench",
                 "click Bt_Skip", "click Bt_House3", "wait 1", "show HouseName", "click Bt_RoomPaint", "click Bt_PaintNext",
                 "show PaintName", "click Bt_ToFrench", "click Bt_PaintNext", "show PaintName");
             Assert.Contains("GA event: Market / LangChanged / nl-BE / 0", output);
@@ -360,8 +389,8 @@ public class JobTests
         {
             string output = Run(Harness.NewData(), out _, null, "wait 0.1", "click Bt_CarouselLeft", "click Bt_Page30",
                 "show Page5", "show Popup1", "click Bt_SubMenu2", "show SubMenu2", "show MenuBt0", "click Bt_FadeRight", "wait 0.3",
-                "show FadePanel", "wait 2.1", "show Slide0", "show Slide1", "show Slide2", "wait 1", "show Slide2",
-                "click Bt_Skip", "click Bt_House0", "wait 1", "click Bt_Play", "click Bt_FPS", "wait 0.1", "click Bt_OpenMenu",
+                "show FadePanel", "wait 2", "show Slide0", "show Slide1", "show Slide2", "click Bt_CarouselRight", "wait 2.1",
+                "click Bt_CarouselRight", "wait 2.1", "show Slide0", "show Slide1", "show Slide2", "click Bt_Enter", "click Bt_Skip", "click Bt_House0", "wait 1", "click Bt_Play", "click Bt_FPS", "wait 0.1", "click Bt_OpenMenu",
                 "show BottomMenu", "show Bt_AskQuote", "show JoystickLeft", "click Bt_CloseMenu", "show BottomMenu",
                 "show JoystickLeft", "wait 0.8", "show Bt_AskQuote");
             Assert.Equal("active", Harness.Shown(output, "Page5"));
@@ -369,12 +398,11 @@ public class JobTests
             Assert.Equal("active", Harness.Shown(output, "SubMenu2"));
             Assert.Equal("inactive", Harness.Shown(output, "MenuBt0"));
             Assert.Contains("sprite=HouseView1 ", Harness.Shown(output, "FadePanel"));
-            // The left arrow slid Slide1 out to the left and Slide2 into the centre; 3 s later the carousel slides right.
-            Assert.StartsWith("active at (1000, 0, 0)", Harness.Shown(output, "Slide0"));
-            Assert.StartsWith("active at (-1000, 0, 0)", Harness.Shown(output, "Slide1"));
-            var slide2 = All(output, "Slide2");
-            Assert.StartsWith("active sprite", slide2[0]);
-            Assert.Matches(@"^active at \([1-9]\d{0,2}(\.\d+)?, 0, 0\)", slide2[1]);
+            // Left slid Slide1 out to the left and Slide2 into the centre; right, right brought Slide1, then Slide0 back.
+            string At(string shown) => System.Text.RegularExpressions.Regex.Match(shown, @"at \([^)]*\)|$").Value;
+            Assert.Equal(new[] { "at (1000, 0, 0)", "" }, All(output, "Slide0").Select(At)); // "" is the centre
+            Assert.Equal(new[] { "at (-1000, 0, 0)", "at (1000, 0, 0)" }, All(output, "Slide1").Select(At));
+            Assert.Equal(new[] { "", "at (-1000, 0, 0)" }, All(output, "Slide2").Select(At));
             Assert.Equal(new[] { "active animator isOpen=True", "active animator isOpen=False" }, All(output, "BottomMenu"));
             Assert.Equal(new[] { "inactive", "active" }, All(output, "Bt_AskQuote").Select(s => s.Split(' ')[0]));
             var joystick = All(output, "JoystickLeft");

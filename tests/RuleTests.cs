@@ -32,7 +32,7 @@ public class RuleTests
     public void FormsKeepSendingDisabledUntilNameMessageAndContactsAreValid()
     {
         string output = Run(Harness.NewData(), out string records,
-            "wait 3.5", "type InputName Jean", "type InputMail bad@", "click Bt_Validate", "show InfosPanel", "show Catalogue",
+            "wait 3.5", "click Bt_Enter", "type InputName Jean", "type InputMail bad@", "click Bt_Validate", "show InfosPanel", "show Catalogue",
             "type InputMail jean@example.be", "show Bt_Validate", "type InputName", "show Bt_Validate", "show LabelName",
             "click Bt_Skip", "click Bt_House0", "wait 1",
             "type ContactName Jean", "type ContactMessage Hello", "type ContactPhone 0470", "type ContactMail bad@",
@@ -59,7 +59,7 @@ public class RuleTests
     {
         // School has an attic (its camera and floor) but no bathroom (bird's-eye, whole house).
         string output = Run(Harness.NewData(), out _,
-            "wait 3.5", "click Bt_Skip", "click Bt_House3", "wait 1", "click Bt_Play",
+            "wait 3.5", "click Bt_Enter", "click Bt_Skip", "click Bt_House3", "wait 1", "click Bt_Play",
             "click Bt_RoomAttic", "show House3AtticCamera", "show CameraBirdEye", "show House3Roof", "show Bt_FloorAttic",
             "click Bt_RoomBathroom", "show House3AtticCamera", "show CameraBirdEye", "show House3Roof", "show Bt_FloorFull");
 
@@ -77,9 +77,9 @@ public class RuleTests
         File.WriteAllText(Path.Combine(records, "users.txt"), "name=Earlier\n"); // so the server answers user 2
         string data = Harness.NewData();
         string output = Harness.Play(data, server.BaseUrl, null,
-            "wait 3.5", "type InputName Jean", "type InputMail jean@example.be", "click Bt_Validate", "wait 0.5",
+            "wait 3.5", "click Bt_Enter", "type InputName Jean", "type InputMail jean@example.be", "click Bt_Validate", "wait 0.5",
             "click Bt_House0", "wait 1", "click Bt_Play",
-            // Without e-mail the server answers error_missing email.
+            // Without e-mail or telephone the server answers an error.
             "click Bt_AskQuote", "click Bt_SendQuote", "wait 0.5", "show QuoteSendError", "show QuoteSent",
             "click Bt_AskQuote", "show QuoteForm", "show SuccessPanel",
             "type QuoteMail jean@example.be", "click Bt_SendQuote", "wait 0.5", "show QuoteSent",

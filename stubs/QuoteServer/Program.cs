@@ -99,7 +99,8 @@ public sealed class Server : IDisposable
     {
         string file = type switch { "User" => "users.txt", "Quote" => "quotes.txt", "Mail" => "mails.txt", _ => null };
         if (file == null) return "error_unknown querytype";
-        if (string.IsNullOrWhiteSpace(Value(fields, "email"))) return "error_missing email";
+        if (string.IsNullOrWhiteSpace(Value(fields, "email")) && string.IsNullOrWhiteSpace(Value(fields, "telephone")))
+            return "error_missing email or telephone";
 
         string line = string.Join("\t", fields
             .Where(f => f.Key != "token" && f.Key != "querytype")
