@@ -107,7 +107,7 @@ public class JobTests
         });
 
         [Fact]
-        public void Job11_WorkOffline()
+        public async Task Job11_WorkOffline()
         {
             // The server goes down after the first check: the registration (scene 0) and the mail (scene 1) are logged.
             string data = Harness.NewData();
@@ -117,7 +117,7 @@ public class JobTests
             Harness.Play(data, url, null, "wait 3.5", "click Bt_Enter", "type InputName Marie", "type InputMail marie@x.be", "click Bt_Validate", "wait 2.5",
                 "click Bt_House0", "wait 1", "type ContactName Marie", "type ContactMail marie@x.be", "type ContactPhone 0470",
                 "type ContactMessage Rappel", "click Bt_SendMail", "wait 2.5");
-            stop.Wait();
+            await stop;
             string log = File.ReadAllText(Path.Combine(data, "telmedex.dat"));
             Assert.Contains("querytype=User", log);
             Assert.Contains("querytype=Mail", log);
@@ -130,7 +130,7 @@ public class JobTests
             var start = AfterLaunch(data, 2, back.Start);
             Harness.Play(data, url, null, "wait 3.5", "click Bt_Enter", "click Bt_House0", "wait 1", "type ContactName Marie",
                 "type ContactMail marie@x.be", "type ContactPhone 0470", "type ContactMessage Encore", "click Bt_SendMail", "wait 1.5");
-            start.Wait();
+            await start;
             Assert.Contains("name=Marie\ttelephone=\temail=marie@x.be", Record(records, "users.txt"));
             Assert.Contains("message=Rappel", Record(records, "mails.txt"));
             Assert.Contains("message=Encore", Record(records, "mails.txt"));
