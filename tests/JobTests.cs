@@ -390,7 +390,8 @@ public class JobTests
             string output = Run(Harness.NewData(), out _, null, "wait 0.1", "click Bt_CarouselLeft", "click Bt_Page30",
                 "show Page5", "show Popup1", "click Bt_SubMenu2", "show SubMenu2", "show MenuBt0", "click Bt_FadeRight", "wait 0.3",
                 "show FadePanel", "wait 2", "show Slide0", "show Slide1", "show Slide2", "click Bt_CarouselRight", "wait 2.1",
-                "click Bt_CarouselRight", "wait 2.1", "show Slide0", "show Slide1", "show Slide2", "click Bt_Enter", "click Bt_Skip", "click Bt_House0", "wait 1", "click Bt_Play", "click Bt_FPS", "wait 0.1", "click Bt_OpenMenu",
+                "click Bt_CarouselRight", "wait 2.1", "show Slide0", "show Slide1", "show Slide2", "click Bt_Enter", "click Bt_Skip",
+                "click Bt_House0", "wait 1", "click Bt_Play", "click Bt_FPS", "wait 0.1", "click Bt_OpenMenu",
                 "show BottomMenu", "show Bt_AskQuote", "show JoystickLeft", "click Bt_CloseMenu", "show BottomMenu",
                 "show JoystickLeft", "wait 0.8", "show Bt_AskQuote");
             Assert.Equal("active", Harness.Shown(output, "Page5"));
