@@ -83,6 +83,7 @@ public class Carousel : MonoBehaviour {
             if (timeBuffer >= timeBeforeSlide)
             {
                 timeBuffer = 0;
+                StopCoroutine("GoRightCarousel");
                 StartCoroutine("GoRightCarousel");
             }
             else
@@ -97,18 +98,20 @@ public class Carousel : MonoBehaviour {
     public void CarouselLeftButton()
     {
         timeBuffer = 0;
+        StopCoroutine("GoLeftCarousel");
         StartCoroutine("GoLeftCarousel");
     }
 
     public void CarouselRightButton()
     {
         timeBuffer = 0;
+        StopCoroutine("GoRightCarousel");
         StartCoroutine("GoRightCarousel");
     }
 
     /// <summary>
-    /// Only one direction animates at a time: starting a slide stops the opposite one, leaving
-    /// panels wherever that one stopped.
+    /// Only one slide animates at a time: starting a slide stops any running one, leaving panels
+    /// wherever that one stopped.
     /// </summary>
     IEnumerator GoLeftCarousel()
     {

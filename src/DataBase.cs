@@ -136,8 +136,8 @@ public class DataBase : MonoBehaviour
     }
 
     /// <summary>
-    /// Blocks the calling frame until the request returns or fails. Any non-empty body counts as
-    /// connected; the check string is not compared here.
+    /// Blocks the calling frame until the request returns or fails, at most maxTimeToWait seconds.
+    /// Any non-empty body counts as connected; the check string is not compared here.
     /// </summary>
     public bool CheckInternetSync()
     {
@@ -146,6 +146,7 @@ public class DataBase : MonoBehaviour
         string html = null;
 
         HttpWebRequest req = (HttpWebRequest)WebRequest.Create(urlToPing);
+        req.Timeout = (int)(maxTimeToWait * 1000);
 
         try
         {
@@ -308,15 +309,16 @@ public class DataBase : MonoBehaviour
     }
 
     /// <summary>
-    /// The request runs synchronously before the first yield. The callback is then called with true
-    /// for a non-empty body and always called again with false, so listeners must rely on HtmlText
-    /// rather than the flag.
+    /// The request runs synchronously before the first yield, at most maxTimeToWait seconds. The
+    /// callback is then called with true for a non-empty body and always called again with false,
+    /// so listeners must rely on HtmlText rather than the flag.
     /// </summary>
     public IEnumerator GetHtmlFromUri(Action<bool> action)
     {
         string html = null;
 
         HttpWebRequest req = (HttpWebRequest)WebRequest.Create(urlToPing);
+        req.Timeout = (int)(maxTimeToWait * 1000);
 
         try
         {
@@ -427,6 +429,7 @@ public class DataBase : MonoBehaviour
         else
         {
             Debug.LogWarning("Issue with SendQuery result in DataBase.cs");
+            Save(query);
         }
 
         yield return null;
@@ -481,13 +484,13 @@ public class DataBase : MonoBehaviour
 
             reader.Close();
 
-            // The flag and file are cleared only after every stored query has been requested,
-            // whatever the replies are.
+            // The flag and file are cleared before the replay, so another check does not send the
+            // same queries again, and queries saved meanwhile or failing in the replay stay logged.
+            PlayerPrefs.SetInt("telmedexlog", 0);
+            File.Delete(path + logFileName);
             StartCoroutine(LoadToDataBase(list, (done) =>
             {
                 finishLoading = true;
-                PlayerPrefs.SetInt("telmedexlog", 0);
-                File.Delete(path + logFileName);
                 StartCoroutine("ResetFinishLoading");
             }));
 
@@ -496,7 +499,8 @@ public class DataBase : MonoBehaviour
     }
 
     /// <summary>
-    /// Sends the queries one after another and ignores their replies and errors.
+    /// Sends the queries one after another and ignores their replies; a query whose request fails
+    /// is saved to the log again.
     /// </summary>
     IEnumerator LoadToDataBase(List<Query> list, Action<bool> action)
     {
@@ -505,6 +509,11 @@ public class DataBase : MonoBehaviour
             WWW getQuery = new WWW(list[i].Url);
 
             yield return getQuery;
+
+            if (getQuery.error != null)
+            {
+                Save(list[i]);
+            }
 
             yield return new WaitForEndOfFrame();
         }

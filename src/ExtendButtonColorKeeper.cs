@@ -74,8 +74,8 @@ public class ExtendButtonColorKeeper : ButtonColorKeeper
                 }
                 else
                 {
-                    // textSample is used without a null check here and in OnDisable, so these
-                    // rooms need it assigned.
+                    // textSample is used without a null check here, so these rooms need it
+                    // assigned.
                     textSample.color = textInitColor;
                     if (itemSelector != null)
                     {
@@ -106,7 +106,10 @@ public class ExtendButtonColorKeeper : ButtonColorKeeper
 
     protected override void OnDisable()
     {
-        textSample.color = textInitColor;
+        if (textSample)
+        {
+            textSample.color = textInitColor;
+        }
         StopCoroutine("ChangeFrame");
         base.OnDisable();
     }

@@ -178,14 +178,14 @@ public class House : MonoBehaviour
 			yield return null;
 		}
 
-		// Each enable adds listeners again, and OnDisable removes only the brick listener. A house
-		// that is toggled several times builds up duplicate frame listeners.
+		// Each enable adds the listeners again; OnDisable removes both.
 		EventManager.Instance.frameColorChange.AddListener (StoreNewFrameTexture);
 		EventManager.Instance.brickColorChange.AddListener(StoreNewTexture);
 	}
 	void OnDisable()
 	{
 		EventManager.Instance.brickColorChange.RemoveListener(StoreNewTexture);
+		EventManager.Instance.frameColorChange.RemoveListener(StoreNewFrameTexture);
 	}
 
 	/// <summary>

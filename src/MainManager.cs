@@ -24,12 +24,13 @@ public class MainManager : MonoBehaviour {
 		if(!Instance)
         {
 			Instance = this;
-			// The first instance survives scene loads; later copies drop their component.
+			// The first instance survives scene loads; later copies drop their component and count nothing.
 			DontDestroyOnLoad (Instance);
 		}
         else
         {
 			Destroy(this);
+			return;
 		}
 
 		// The count starts at 0 when the key is missing, so the first launch stores 1.

@@ -125,6 +125,7 @@ public class ShareShot : MonoBehaviour
         screenTexture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
         screenTexture.Apply();
         byte[] dataToSave = screenTexture.EncodeToJPG();
+        DestroyObject(screenTexture);
 
         WWWForm wwwForm = new WWWForm();
         wwwForm.AddBinaryData("image", dataToSave, "telmedex.jpg");

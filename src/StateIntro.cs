@@ -37,6 +37,7 @@ public class StateIntro : State {
     {
         // While the tutorial is shown, goInPlayMod stays false until GoToPlay is called. Otherwise
         // UpdateState returns nextState on the next update.
+        goInPlayMod = false;
         if (firstTimeInApp == 1 && !skipTutoriel)
         {
             tuto1.SetActive(true);

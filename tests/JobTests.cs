@@ -123,11 +123,17 @@ public class JobTests
             Assert.Contains("querytype=Mail", log);
             Assert.Contains("telmedexlog\tint\t1", Prefs(data));
 
+            // A launch checked against another server: the replay to the logged server fails, and the log stays.
+            using (var other = Harness.StartServer(out _))
+                Harness.Play(data, other.BaseUrl, null, "wait 1.5");
+            Assert.Equal(log, File.ReadAllText(Path.Combine(data, "telmedex.dat")));
+            Assert.Contains("telmedexlog\tint\t1", Prefs(data));
+
             // The next launch starts offline; the server comes back on the same port (the log keeps whole URLs),
             // then a second mail is sent while the log is replayed.
             string records = Harness.NewData();
             using var back = new QuoteServer.Server(new Uri(url).Port, records);
-            var start = AfterLaunch(data, 2, back.Start);
+            var start = AfterLaunch(data, 3, back.Start);
             Harness.Play(data, url, null, "wait 3.5", "click Bt_Enter", "click Bt_House0", "wait 1", "type ContactName Marie",
                 "type ContactMail marie@x.be", "type ContactPhone 0470", "type ContactMessage Encore", "click Bt_SendMail", "wait 1.5");
             await start;
@@ -136,6 +142,20 @@ public class JobTests
             Assert.Contains("message=Encore", Record(records, "mails.txt"));
             Assert.False(File.Exists(Path.Combine(data, "telmedex.dat")));
             Assert.Contains("telmedexlog\tint\t0", Prefs(data));
+
+            // A server that takes the connection and never answers: the checks give up after their wait, the app
+            // goes on and the registration is logged.
+            var silent = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            silent.Start();
+            string hung = Harness.NewData();
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            string output = Harness.Play(hung, $"http://127.0.0.1:{((System.Net.IPEndPoint)silent.LocalEndpoint).Port}/db/", null,
+                "wait 3.5", "click Bt_Enter", "type InputName Marie", "type InputMail marie@x.be", "click Bt_Validate", "wait 2.5",
+                "click Bt_House0", "wait 1", "click Bt_Play", "click Bt_AskQuote", "show ErrorPanel");
+            silent.Stop();
+            Assert.InRange(clock.Elapsed.TotalSeconds, 0, 30);
+            Assert.Equal("active", Harness.Shown(output, "ErrorPanel"));
+            Assert.Contains("querytype=User", File.ReadAllText(Path.Combine(hung, "telmedex.dat")));
         }
     }
 

@@ -128,6 +128,26 @@ public class InProcessRuleTests
     }
 
     [Fact]
+    public void RoomOptionWithoutTextSampleRestoresItsLookWhenItsMenuCloses()
+    {
+        var root = new GameObject("RuleKeeper");
+        try
+        {
+            Make.Add<EventManager>(root);
+            Manager(root, Make.Add<House>(Make.Obj("RuleHouse", root)));
+            var menu = Make.Obj("RuleMenu", root, false);
+            var button = Make.Button("RuleAttic0", menu);
+            Make.Add<ExtendButtonColorKeeper>(button.gameObject, ("room", RoomUI.Attic), ("groupControlName", "RuleAttic0"),
+                ("mainMenuEvent", false), ("newSprite", Make.Sprite("RuleAttic0On")));
+            menu.SetActive(true);
+            Assert.Equal("RuleAttic0On", button.GetComponent<UnityEngine.UI.Image>().sprite.name); // the house's attic 0 is the chosen one
+            menu.SetActive(false);
+            Assert.Equal("RuleAttic0", button.GetComponent<UnityEngine.UI.Image>().sprite.name);
+        }
+        finally { UnityEngine.Object.DestroyImmediate(root); }
+    }
+
+    [Fact]
     public void QuoteCodeShiftsHouseNumbersAboveNine()
     {
         var root = new GameObject("RuleQuote");
