@@ -32,12 +32,12 @@ public class ButtonColorKeeper : MonoBehaviour
     private bool mainMenuEvent = true;
 
     /// <summary>
-    /// The listener is added in WaitForHouse rather than here because EventManager.Instance may not
-    /// exist yet when this object is enabled first.
+    /// The listener is added in WaitForEventManager rather than here because EventManager.Instance
+    /// may not exist yet when this object is enabled first.
     /// </summary>
     protected virtual void OnEnable()
     {
-        StartCoroutine("WaitForHouse");
+        StartCoroutine("WaitForEventManager");
 
         if (!imageRef)
         {
@@ -150,7 +150,7 @@ public class ButtonColorKeeper : MonoBehaviour
     /// Polls once per frame until the event manager exists, then subscribes to the main or sub menu
     /// channel only.
     /// </summary>
-    IEnumerator WaitForHouse()
+    IEnumerator WaitForEventManager()
     {
         while (EventManager.Instance == null)
         {

@@ -126,13 +126,13 @@ public class Carousel : MonoBehaviour {
 
             panelReference[PanelOrder].transform.position = Vector3.Lerp(centerSpawner.transform.position,
                     leftSpawner.transform.position, fraction);
-            int tmp = PanelOrder + 1 > panelReference.Length - 1 ? 0 : PanelOrder + 1;
-            panelReference[tmp].transform.position =
+            int neighbour = PanelOrder + 1 > panelReference.Length - 1 ? 0 : PanelOrder + 1;
+            panelReference[neighbour].transform.position =
                 Vector3.Lerp(rightSpawner.transform.position, centerSpawner.transform.position, fraction);
             // The previous panel is parked at the right spawner so it is in place to slide in next
             // time.
-            tmp = PanelOrder - 1 < 0 ? panelReference.Length - 1 : PanelOrder - 1;
-            panelReference[tmp].transform.position = rightSpawner.transform.position;
+            neighbour = PanelOrder - 1 < 0 ? panelReference.Length - 1 : PanelOrder - 1;
+            panelReference[neighbour].transform.position = rightSpawner.transform.position;
             yield return null;
         }
 
@@ -152,13 +152,13 @@ public class Carousel : MonoBehaviour {
 
             panelReference[PanelOrder].transform.position = Vector3.Lerp(centerSpawner.transform.position,
                     rightSpawner.transform.position, fraction);
-            int tmp = PanelOrder - 1 < 0 ? panelReference.Length - 1 : PanelOrder - 1;
-            panelReference[tmp].transform.position =
+            int neighbour = PanelOrder - 1 < 0 ? panelReference.Length - 1 : PanelOrder - 1;
+            panelReference[neighbour].transform.position =
                 Vector3.Lerp(leftSpawner.transform.position, centerSpawner.transform.position, fraction);
             // Mirror of GoLeftCarousel: the previous panel slides in from the left, the next one
             // is parked on the left and the index goes down at the end.
-            tmp = PanelOrder + 1 > panelReference.Length - 1 ? 0 : PanelOrder + 1;
-            panelReference[tmp].transform.position = leftSpawner.transform.position;
+            neighbour = PanelOrder + 1 > panelReference.Length - 1 ? 0 : PanelOrder + 1;
+            panelReference[neighbour].transform.position = leftSpawner.transform.position;
             yield return null;
         }
 

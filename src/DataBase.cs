@@ -159,15 +159,15 @@ public class DataBase : MonoBehaviour
                     using (StreamReader reader = new StreamReader(resp.GetResponseStream()))
                     {
                         int nbOfChars = 100;
-                        char[] CharBuffer = new char[nbOfChars];
+                        char[] charBuffer = new char[nbOfChars];
                         // Only the first 100 characters are read. Unfilled slots stay '\0', so
                         // html ends up 100 characters long whenever the status is 2xx.
-                        reader.Read(CharBuffer, 0, CharBuffer.Length);
+                        reader.Read(charBuffer, 0, charBuffer.Length);
 
                         //We use a for loop to add every buffer to our string
-                        for (int i = 0; i < CharBuffer.Length; i++)
+                        for (int i = 0; i < charBuffer.Length; i++)
                         {
-                            html = html + CharBuffer[i];
+                            html = html + charBuffer[i];
                         }
                     }
                 }
@@ -330,14 +330,14 @@ public class DataBase : MonoBehaviour
                 {
                     using (StreamReader reader = new StreamReader(resp.GetResponseStream()))
                     {
-                        int nbChar = 100;
-                        char[] cs = new char[nbChar];
-                        reader.Read(cs, 0, cs.Length);
+                        int nbOfChars = 100;
+                        char[] charBuffer = new char[nbOfChars];
+                        reader.Read(charBuffer, 0, charBuffer.Length);
 
                         //We use a for loop to add every buffer to our string
-                        for (int i = 0; i < cs.Length; i++)
+                        for (int i = 0; i < charBuffer.Length; i++)
                         {
-                            html = html + cs[i];
+                            html = html + charBuffer[i];
                         }
                     }
                 }

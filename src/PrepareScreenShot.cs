@@ -21,18 +21,18 @@ public class PrepareScreenShot : MonoBehaviour
 	[Tooltip("Reference to the joysticks")]
 	private Image joystick2;
 
-	private bool _fPSmode;
+	private bool fpsMode;
 
 	public bool FPSmode
 	{
 		get
 		{
-			return _fPSmode;
+			return fpsMode;
 		}
 
 		set
 		{
-			_fPSmode = value;
+			fpsMode = value;
 		}
 	}
 
@@ -72,11 +72,11 @@ public class PrepareScreenShot : MonoBehaviour
 	// wait for close main menu animation
 	private IEnumerator WaitForClose()
 	{
-		Animator tmp = anim.GetComponent<Animator>();
-		anim.MenuClose(tmp, false);
+		Animator animator = anim.GetComponent<Animator>();
+		anim.MenuClose(animator, false);
 
 		// Waits for the length of the current animator state plus 0.3 seconds.
-		yield return new WaitForSeconds(tmp.GetCurrentAnimatorStateInfo(0).length + 0.3f);
+		yield return new WaitForSeconds(animator.GetCurrentAnimatorStateInfo(0).length + 0.3f);
 
 		mainMenuRef.SetActive (false);
 		screenShotMenu.SetActive (true);

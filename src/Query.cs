@@ -9,9 +9,9 @@ public class Query
 {
 	private string urlForWWW;
 
-	public Query (string u) 
+	public Query (string url) 
 	{
-		urlForWWW = u;
+		urlForWWW = url;
 	}
 
 	public string Url

@@ -34,7 +34,7 @@ public class SaveInfos: MonoBehaviour
  private string cLangues;
  private bool cOk;
 
- private bool validate;
+ private bool validateMail;
  private bool validatePhone;
  private bool validateName;
 
@@ -42,8 +42,8 @@ public class SaveInfos: MonoBehaviour
 
  void Start()
  {
-  validate = false;
-  btnValidate.interactable = validate;
+  validateMail = false;
+  btnValidate.interactable = validateMail;
  }
 
  void SaveContactInfos()
@@ -55,7 +55,7 @@ public class SaveInfos: MonoBehaviour
   cLangues = WWW.EscapeURL(LocalizationManager.CurrentLanguageCode);
 
   // The service receives the consent flag as 1 or 0.
-  int booleanTrueFalse = (cOk)?1:0;
+  int contactAllowed = (cOk)?1:0;
 
   // Each value is URL-escaped first so an ampersand or equals sign typed by the user cannot split
   // the query string.
@@ -63,7 +63,7 @@ public class SaveInfos: MonoBehaviour
    + "&telephone=" + cTel
    + "&email=" + cMail
    + "&localisationID=" + cLangues
-   + "&contactAllowed=" + booleanTrueFalse;
+   + "&contactAllowed=" + contactAllowed;
 
   if(DataBase.Instance)
   {
@@ -83,13 +83,12 @@ public class SaveInfos: MonoBehaviour
  {
   Regex rgx = new Regex(@"\A(?:[a-z0-9!#$%&'*+/=?^_`{|}~-]+(?:\.[a-z0-9!#$%&'*+/=?^_`{|}~-]+)*@(?:[a-z0-9](?:[a-z0-9-]*[a-z0-9])?\.)+[a-z0-9](?:[a-z0-9-]*[a-z0-9])?)\Z", RegexOptions.IgnoreCase);
   Match isValid = rgx.Match(email.text);
-  // The field is named validate but holds only the email result; the submit button needs it and
-  // validateName.
-  validate = isValid.Success;
+  // The submit button needs both validateMail and validateName.
+  validateMail = isValid.Success;
 
-  tEmail.gameObject.GetComponent<Text>().color = (validate) ? goodRegex : wrongRegex;
-  email.textComponent.color = (validate) ? goodRegex : wrongRegex;
-  btnValidate.interactable = validate && validateName;
+  tEmail.gameObject.GetComponent<Text>().color = (validateMail) ? goodRegex : wrongRegex;
+  email.textComponent.color = (validateMail) ? goodRegex : wrongRegex;
+  btnValidate.interactable = validateMail && validateName;
  }
  public void CheckPhone(InputField iPhone)
  {
@@ -97,14 +96,14 @@ public class SaveInfos: MonoBehaviour
   validatePhone = iPhone.text.Trim() != string.Empty;
   iPhone.textComponent.color = (validatePhone) ? goodRegex : wrongRegex;
   tPhone.gameObject.GetComponent<Text>().color = (validatePhone) ? goodRegex : wrongRegex;
-  btnValidate.interactable = validate && validateName;
+  btnValidate.interactable = validateMail && validateName;
  }
  public void CheckName(InputField iName)
  {
   validateName = iName.text.Trim() != string.Empty;
   iName.textComponent.color = (validateName) ? goodRegex : wrongRegex;
   tName.gameObject.GetComponent<Text>().color = (validateName) ? goodRegex : wrongRegex;
-  btnValidate.interactable = validate && validateName;
+  btnValidate.interactable = validateMail && validateName;
  }
 
  // Trigger save func and switch panel
@@ -114,7 +113,7 @@ public class SaveInfos: MonoBehaviour
 
   // Saving and the panel switch happen only when email and name pass; otherwise the failing labels
   // are recoloured and the panel stays.
-  if(validate && validateName)
+  if(validateMail && validateName)
   {
    SaveContactInfos();
    nextPanel.SetActive(true);
@@ -123,7 +122,7 @@ public class SaveInfos: MonoBehaviour
 
   else
   {
-   if(!validate)
+   if(!validateMail)
     tEmail.gameObject.GetComponent<Text>().color = wrongRegex;
    if(!validateName)
     tName.gameObject.GetComponent<Text>().color = wrongRegex;

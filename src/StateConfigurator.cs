@@ -150,27 +150,27 @@ public class StateConfigurator : State {
             NColor.ToggleActive();
 
             // Gestion Disabled / Enabled node
-            bool bTmp = false;
+            bool skipStep = false;
             // Only attic, bathroom and kitchen steps can be skipped. Kitchen and KitchenPos both
             // depend on KitchenList, and frames and paint are always shown.
             switch(Next.SelectType)
             {
                 case RoomUI.Attic:
                     if(HouseManager.Instance.ActiveHouse.AtticList.Length == 0)
-                        bTmp = true;
+                        skipStep = true;
                     else
                         HouseManager.UpdateSituation(EMenuConfig.Attic.ToString());
                     break;
                 case RoomUI.Bathroom:
                     if (HouseManager.Instance.ActiveHouse.BathRoomList.Length == 0)
-                        bTmp = true;
+                        skipStep = true;
                     else
                         HouseManager.UpdateSituation(EMenuConfig.Bathroom.ToString());
                     break;
                 case RoomUI.Kitchen:
                 case RoomUI.KitchenPos:
                     if (HouseManager.Instance.ActiveHouse.KitchenList.Length == 0)
-                        bTmp = true;
+                        skipStep = true;
                     else
                         HouseManager.UpdateSituation(EMenuConfig.Kitchen.ToString());
                     break;
@@ -185,7 +185,7 @@ public class StateConfigurator : State {
             }
 
             // A skipped step gets neither the white highlight nor option listeners.
-            if (bTmp)
+            if (skipStep)
             {
                 NextConfig();
             }

@@ -55,7 +55,7 @@ public class SubMenuUI : MonoBehaviour
             return;
         }
 
-        Room[] tmp;
+        Room[] rooms;
 
         switch (roomType)
         {
@@ -65,9 +65,9 @@ public class SubMenuUI : MonoBehaviour
                     noOption.SetActive(false);
 
                     // The copy keeps RoomConfiguration from touching the house's own array.
-                    tmp = new Room[HouseManager.Instance.ActiveHouse.BathRoomList.Length];
-                    HouseManager.Instance.ActiveHouse.BathRoomList.CopyTo(tmp, 0);
-                    RoomConfiguration(tmp);
+                    rooms = new Room[HouseManager.Instance.ActiveHouse.BathRoomList.Length];
+                    HouseManager.Instance.ActiveHouse.BathRoomList.CopyTo(rooms, 0);
+                    RoomConfiguration(rooms);
                 }
                 else
                 {
@@ -85,9 +85,9 @@ public class SubMenuUI : MonoBehaviour
                 {
                     noOption.SetActive(false);
 
-                    tmp = new Room[HouseManager.Instance.ActiveHouse.KitchenList.Length];
-                    HouseManager.Instance.ActiveHouse.KitchenList.CopyTo(tmp, 0);
-                    RoomConfiguration(tmp);
+                    rooms = new Room[HouseManager.Instance.ActiveHouse.KitchenList.Length];
+                    HouseManager.Instance.ActiveHouse.KitchenList.CopyTo(rooms, 0);
+                    RoomConfiguration(rooms);
                 }
                 else
                 {
@@ -106,9 +106,9 @@ public class SubMenuUI : MonoBehaviour
                 {
                     noOption.SetActive(false);
 
-                    tmp = new Room[HouseManager.Instance.ActiveHouse.AtticList.Length];
-                    HouseManager.Instance.ActiveHouse.AtticList.CopyTo(tmp, 0);
-                    RoomConfiguration(tmp);
+                    rooms = new Room[HouseManager.Instance.ActiveHouse.AtticList.Length];
+                    HouseManager.Instance.ActiveHouse.AtticList.CopyTo(rooms, 0);
+                    RoomConfiguration(rooms);
                 }
                 else
                 {
@@ -124,7 +124,7 @@ public class SubMenuUI : MonoBehaviour
             // Only reached by a RoomType value outside the three named ones; the buttons and the
             // note are left untouched.
             default:
-                tmp = new Room[0];
+                rooms = new Room[0];
                 Debug.LogWarning("Unassigned config type array - need at least one room");
                 break;
         }
@@ -134,16 +134,16 @@ public class SubMenuUI : MonoBehaviour
     /// Gathers every configuration object from all given rooms, so duplicates across rooms just
     /// re-enable the same button.
     /// </summary>
-    void RoomConfiguration(Room[] tmp)
+    void RoomConfiguration(Room[] rooms)
     {
         GameObject[] roomConfig;
         List<GameObject> roomConfigTmp = new List<GameObject>();
 
-        for (int i = 0; i < tmp.Length; i++)
+        for (int i = 0; i < rooms.Length; i++)
         {
-            for (int j = 0; j < tmp[i].RoomConfiguration.Length; j++)
+            for (int j = 0; j < rooms[i].RoomConfiguration.Length; j++)
             {
-                roomConfigTmp.Add(tmp[i].RoomConfiguration[j]);
+                roomConfigTmp.Add(rooms[i].RoomConfiguration[j]);
             }
         }
 
