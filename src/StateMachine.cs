@@ -9,8 +9,6 @@ public class StateMachine : MonoBehaviour {
 	[SerializeField]
 	private State nextState;
 
-	public StateMachine() {}
-
 	public State CurrentState { get { return currentState; } }
 
 

@@ -4,8 +4,6 @@ public class StatePause : State {
     
 	#region State implementation
 
-	public StatePause() {}
-
     public override void EnterState() {
     }
 
