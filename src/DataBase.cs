@@ -256,14 +256,7 @@ public class DataBase : MonoBehaviour
             if (timer > maxTimeToWait)
             {
                 connFailed = true;
-
-                if (connFailed)
-                {
-                    if (MainManager.InternetFirstCheck)
-                    {
-                        MainManager.InternetFirstCheck = false;
-                    }
-                }
+                MainManager.InternetFirstCheck = false;
             }
 
             yield return null;

@@ -500,11 +500,9 @@ public class HouseManager : MonoBehaviour
 			}
 			Debug.Log("Situation is Updated To " +Section);
 
-			int nbConfig;
-			nbConfig = GetNumOption(CurrentSection);
 			// With no options in the section, the view falls back to the bird's-eye camera and the
 			// whole house.
-			if(nbConfig > 0)
+			if(GetNumOption(CurrentSection) > 0)
 			{
 				if(newCamera)
 				{
@@ -617,7 +615,7 @@ public class HouseManager : MonoBehaviour
 				CurrentCamera = fpsCamera; 
 			}
 		}
-		else if(stateMachineRef.CurrentState is StateBirdEye && !(stateMachineRef.CurrentState is StateConfigurator))
+		else if(stateMachineRef.CurrentState is StateBirdEye)
 		{
 			if(CurrentCamera != BirdEyeCamera)
 			{

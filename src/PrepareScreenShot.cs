@@ -64,8 +64,8 @@ public class PrepareScreenShot : MonoBehaviour
 
 		if(FPSmode)
 		{
-			joystick1.GetComponent<Image>().enabled = true;
-			joystick2.GetComponent<Image>().enabled = true;
+			joystick1.enabled = true;
+			joystick2.enabled = true;
 		}
 	}
 

@@ -31,11 +31,9 @@ public class RootController : MonoBehaviour
 
     float DeviceDiagonalSizeInInches()
     {
-        float m_ScreenWidth = Screen.width / Screen.dpi;
-        float m_ScreenHeight = Screen.height / Screen.dpi;
+        float screenWidth = Screen.width / Screen.dpi;
+        float screenHeight = Screen.height / Screen.dpi;
 
-        float m_Diagonal = Mathf.Sqrt(Mathf.Pow(m_ScreenWidth,2) + Mathf.Pow(m_ScreenHeight,2) );
-
-        return m_Diagonal;
+        return Mathf.Sqrt(Mathf.Pow(screenWidth,2) + Mathf.Pow(screenHeight,2) );
     }
 }

@@ -65,7 +65,6 @@ public class SaveQuotes : MonoBehaviour
   // block.
   if (GAManager.Instance)
   {
-   int t_numTemplate = HouseManager.Instance.ActiveHouseNb;
    string t_Model = HouseManager.Instance.ActiveHouse.HouseName;
    int t_Counter = HouseManager.Instance.ActiveHouse.ActiveKitchenPos;
 

@@ -78,7 +78,6 @@ public class ShareShot : MonoBehaviour
     {
         if (FB.IsLoggedIn)
         {
-            var aToken = AccessToken.CurrentAccessToken;
             // On the login path the capture starts here, after Share has already hidden the
             // screenshot screen and shown the watermark.
             StartCoroutine(ShareImageShot());

@@ -102,8 +102,8 @@ public class StateFPS : State {
             tutorielFPS.SetActive(false);
 
         ShowJoystick(true);
-        joystick1.GetComponent<Image>().enabled = true;
-        joystick2.GetComponent<Image>().enabled = true;
+        joystick1.enabled = true;
+        joystick2.enabled = true;
 
         // Switches the current camera off and the player camera on, as StateConfigurator
         // switches HouseManager.CurrentCamera.
