@@ -74,7 +74,7 @@ public class GAManager : MonoBehaviour
 			googleAnalytics.LogEvent ("Goal", "Quote_Requested", string.Empty, 0);
 		}
 
-		else if(ID == 5)
+		else if(ID == ShareType.Post)
 		{
 			googleAnalytics.LogEvent ("Goal", "Facebook_Sent", string.Empty, 0);
 		}
@@ -114,7 +114,7 @@ public class GAManager : MonoBehaviour
 	{
 		// Sends two hits: one without a label for the total count, and one labelled with the model
 		// for the per-house split.
-		if(ID == 11)
+		if(ID == ShareType.StartConfiguration)
 		{
 			googleAnalytics.LogEvent ("AppUsage", "HouseConfig", string.Empty, 0);
 			googleAnalytics.LogEvent ("AppUsage", "HouseConfig", HouseModel, 0);
