@@ -13,7 +13,7 @@ public class ChangeMaterials : MonoBehaviour {
     /// Only the first enable waits one frame before subscribing; later enables go straight to the
     /// HouseManager check.
     /// </summary>
-    private bool ifFirstTime = true;
+    private bool isFirstTime = true;
 
     private void OnEnable()
     {
@@ -59,10 +59,10 @@ public class ChangeMaterials : MonoBehaviour {
 
     IEnumerator WaitForHouse()
     {
-        if (ifFirstTime)
+        if (isFirstTime)
         {
             yield return new WaitForEndOfFrame();
-            ifFirstTime = false;
+            isFirstTime = false;
         }
         
         while (!HouseManager.Instance)
