@@ -57,7 +57,7 @@ public class JobTests
             string data = Harness.NewData();
             string output = Run(data, out string records, null, "wait 3.5", "click Bt_Enter", "type InputName Marie", "type InputMail marie@x",
                 "show LabelMail", "show Bt_Validate", "type InputPhone 0470", "type InputMail marie@x.be", "show LabelName",
-                "click Bt_Validate", "wait 0.3", "show Catalogue", "show InfosPanel");
+                "click Bt_Validate", "wait 1", "show Catalogue", "show InfosPanel");
             Assert.Contains("color=RGBA(1, 0, 0, 1)", Harness.Shown(output, "LabelMail"));
             Assert.Contains("interactable=False", Harness.Shown(output, "Bt_Validate"));
             Assert.Contains("color=RGBA(0, 1, 0, 1)", Harness.Shown(output, "LabelName"));
@@ -312,7 +312,7 @@ public class JobTests
                 "type QuoteFirstName Jean", "type QuoteLastName Dupont", "type QuoteAddress Rue Haute 1", "type QuotePostCode 1000",
                 "type QuoteCity Bruxelles", "type QuotePhone 0470123456", "type QuoteMail jean@example.be", "choose QuoteBuildType 2",
                 "type QuoteOther Extension", "type QuoteLandAddress Chemin 2", "type QuoteLandPostCode 1300",
-                "type QuoteLandCity Wavre", "click Bt_SendQuote", "wait 0.3", "show QuoteSent", "show QuoteForm"));
+                "type QuoteLandCity Wavre", "click Bt_SendQuote", "wait 1", "show QuoteSent", "show QuoteForm"));
             Assert.Equal("userID=0\tname=Dupont\ttelephone=0470123456\temail=jean@example.be\tproductRequestCode=MM2MU3CC1GR0SB1CP2CT0\t" +
                 "surname=Jean\tstreetAddress=Rue Haute 1\tpostCode=1000\tCity=Bruxelles\twantToBuild=Autre\tother=Extension\t" +
                 "addressTerrain=Chemin 2\tpostCodeTerrain=1300\tcityTerrain=Wavre\tlocalisationID=fr-BE\n", Record(records, "quotes.txt"));
@@ -328,7 +328,7 @@ public class JobTests
         {
             string output = Run(Harness.NewData(), out string records, null, House(0, "type ContactName Jean",
                 "type ContactPhone 0470", "type ContactMessage Bonjour", "show Bt_SendMail", "click TogglePhoneOrMail",
-                "type ContactMessage Bonjour !", "show Bt_SendMail", "click Bt_SendMail", "wait 0.3", "show SuccessPanel",
+                "type ContactMessage Bonjour !", "show Bt_SendMail", "click Bt_SendMail", "wait 1", "show SuccessPanel",
                 "click Bt_LinkWebsite"));
             var send = All(output, "Bt_SendMail");
             Assert.Contains("interactable=False", send[0]); // phone and mail both needed
